@@ -37,8 +37,9 @@ namespace ZENLEREX.WebService
 					case "Cwzz_PreAge_QueryAll":
 						DataTable answer=rows.Clone();
 						answer.TableName="BaseSetDataTable";
+						string companyID=Condition(request,"CompanyID"),ageSort=Condition(request,"AgeSort");
 						foreach(DataRow row in rows.Rows)
-							if(row["CompanyID"].ToString()==Condition(request,"CompanyID") && row["AgeSort"].ToString()==Condition(request,"AgeSort"))
+							if(row["CompanyID"].ToString()==companyID && row["AgeSort"].ToString()==ageSort)
 								answer.ImportRow(row);
 						result.Tables.Add(answer);
 						return true;
