@@ -555,9 +555,10 @@ namespace ZENLEREX.Client.Cwzz
 				case "ExitButton":				//退出
 					// Moving to the header row before closing raises the row-change event, so the
 					// row being edited is validated and saved first; a failed check cancels the
-					// move.
+					// move and the form stays open.
 					this.gridInputAddRow.Row = 0;
-					this.Close();
+					if(this.gridInputAddRow.Row == 0)
+						this.Close();
 					break;
 				default:
 					break;
@@ -761,9 +762,11 @@ namespace ZENLEREX.Client.Cwzz
 		{
 			switch (e.KeyCode)
 			{
-				// The Delete key deletes the current row just like the toolbar button.
+				// The Delete key deletes the current row just like the toolbar button, only while
+				// that button is enabled and the grid itself, not a text box, has the focus.
 				case Keys.Delete:
-					DeleteRowOperation();
+					if(this.DelButton.Enabled && this.gridInputAddRow.Focused)
+						DeleteRowOperation();
 					break;
 			}		
 		}

@@ -28,7 +28,7 @@ public class PreAgeTests : IDisposable
 		answerer.Tick += delegate
 		{
 			foreach (Form open in Application.OpenForms)
-				if (open != form)
+				if (open != form && open.Visible)
 				{
 					FieldInfo text = open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 					messages.Add(text != null ? (string)text.GetValue(open) : open.GetType().Name);
@@ -202,6 +202,10 @@ public class PreAgeTests : IDisposable
 	{
 		Store(Customer, new[] { "3", "01", "01", "1123", "C2", "" });
 		Open();
+		// Delete typed in a text box deletes no row
+		CommonFunction.FindControl(form, "QuickLocate").Controls[0].Focus();
+		Press(Keys.Delete);
+		Assert.Equal(2, Stored().Length);
 		grid.Focus();
 		grid.Row = 3;
 		Type("9{ENTER}");
@@ -216,6 +220,12 @@ public class PreAgeTests : IDisposable
 		Click("DelButton");
 		Assert.Equal("1123", grid[1, "AccCode"]);
 		Assert.Single(messages);
+		// no company: the Delete key deletes nothing, as the toolbar button is off
+		Store(new[] { "4", "", "01", "1199", "C9", "" });
+		Combo("CompanyID").Value = "";
+		grid.Focus();
+		Press(Keys.Delete);
+		Assert.Single(Stored());
 	}
 
 	[Fact]
@@ -275,6 +285,14 @@ public class PreAgeTests : IDisposable
 		Click("ExitButton");
 		Assert.Equal("C5", Assert.Single(Stored())["CusCode"]);
 		Assert.True(form.IsDisposed);
+		// a row that fails its check keeps the form open
+		Open();
+		grid.Focus();
+		grid.Row = 2;
+		Type("1124{ENTER}");
+		Click("ExitButton");
+		Assert.Single(messages);
+		Assert.False(form.IsDisposed);
 	}
 
 	[Fact]
