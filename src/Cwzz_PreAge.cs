@@ -450,9 +450,9 @@ namespace ZENLEREX.Client.Cwzz
 			#region 设置属性
 
 			// Quick locate searches the grid's first column, matched as AccCode.
-			QuickLocate.QuickGrid=(C1FlexGrid)this.gridInputAddRow;
+			QuickLocate.QuickGrid=this.gridInputAddRow;
 			QuickLocate.IsMultiQuery=false;
-			QuickLocate.QueryColIndex=(short)0;
+			QuickLocate.QueryColIndex=0;
 			QuickLocate.QueryColName="AccCode";
 			#region 设置查询条件
 			this.QueryConditionCode="CompanyID";
@@ -794,7 +794,7 @@ namespace ZENLEREX.Client.Cwzz
 		{
 			// Choosing the ageing sort shows only the customer or only the supplier columns, then
 			// reloads rows for the new sort.
-			if(((System.Windows.Forms.ListControl)AgeSort).SelectedValue.ToString().Trim() == "01")
+			if(AgeSort.SelectedValue.ToString().Trim() == "01")
 			{
 				this.gridInputAddRow.Cols["CusCode"].Visible = true;
 				this.gridInputAddRow.Cols["CusName"].Visible = true;
