@@ -629,7 +629,7 @@ namespace ZENLEREX.Client.Cwzz
 					this.gridInputAddRow.Select(CurrentRow,this.gridInputAddRow.Cols["CusCode"].Index);
 					// The typed space is sent after focus and selection move to the code cell, so
 					// it lands there and opens the editor for re-entry.
-					SendKeys.Send(' '.ToString());
+					SendKeys.Send(" ");
 					return false;
 				}			
 			}
@@ -640,7 +640,7 @@ namespace ZENLEREX.Client.Cwzz
 					MessageWindow.Show("供应商编码不能为空！",StaticVariable.MessageBoxTitle,MessageBoxButtons.OK,MessageBoxIcon.Error);
 					this.gridInputAddRow.Focus();
 					this.gridInputAddRow.Select(CurrentRow,this.gridInputAddRow.Cols["SupplierCode"].Index);
-					SendKeys.Send(' '.ToString());
+					SendKeys.Send(" ");
 					return false;
 				}			
 			}
