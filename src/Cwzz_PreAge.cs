@@ -578,15 +578,13 @@ namespace ZENLEREX.Client.Cwzz
 		#region 工具栏---打印预览
 		private void PrintViewButtonOperation()
 		{
-			Control panelInput = CommonFunction.FindControl(this,"gridInputAddRow");
-			base.PrintViewOperation(this.InputControlsStylesCode,panelInput);
+			base.PrintViewOperation(this.InputControlsStylesCode,this.gridInputAddRow);
 		}
 		#endregion
 		#region 工具栏---打印
 		private void PrintButtonOperation()
 		{
-			Control panelInput = CommonFunction.FindControl(this,"gridInputAddRow");
-			base.PrintOperation(this.InputControlsStylesCode,panelInput);
+			base.PrintOperation(this.InputControlsStylesCode,this.gridInputAddRow);
 		}
 		#endregion
 
