@@ -7,7 +7,6 @@ using System.Data;
 using ZENLEREX.Win.Common;
 using ZENLEREX.Win.Frm;
 using ZENLEREX.Win.UserControl;
-using C1.Win.C1FlexGrid;
 
 namespace ZENLEREX.Client.Cwzz
 {
